@@ -13,6 +13,45 @@ public class Boundary {
 	public float yMin, yMax;
 }
 
+[System.Serializable]
+public class Sattelite2 {
+	public float StartWait, SpawnWait, WaveWait;
+	public int Count;
+	public GameObject SatObj;
+}
+
+[System.Serializable]
+public class EnemyRed2 {
+	public float StartWait2, SpawnWait2, WaveWait2;
+	public int Count2;
+}
+
+[System.Serializable]
+public class Asteroids2 {
+	public float StartWait5, SpawnWait5, WaveWait5;
+	public int Count5;
+}
+
+[System.Serializable]
+public class Shield2 {
+	public float StartWait6, SpawnWait6, WaveWait6;
+	public int Count6;
+}
+
+[System.Serializable]
+public class Alien2 {
+	public float StartWait7, SpawnWait7, WaveWait7;
+	public int Count7;
+	public GameObject AlienObj;
+}
+
+[System.Serializable]
+public class Boss2 {
+	public float StartWait7, SpawnWait7, WaveWait7;
+	public int Count7;
+	public GameObject BossObj;
+}
+
 	public class GameController : MonoBehaviour {
 
 		public Boss2 Boss;

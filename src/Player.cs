@@ -15,6 +15,7 @@ public static bool ShieldActive = false;
 public GameObject Circle;
 	public static bool Apoc = false;
 public Button ApocFire;
+public GameObject Apoc2;
 public MovementZone Touch;
 
 private float nextFire;
@@ -226,6 +227,11 @@ public static int rockets = 0;
 			StartCoroutine(Invisible());
 			Destroy(other.gameObject);
 		}
+		if (other.gameObject.tag == "Apoc")
+		{
+			Apoc = true;
+			Destroy(other.gameObject);
+		}
 		// Shield or invisibility blocks every kind of damage below.
 		if (other.gameObject.tag == "Rocket" && ShieldActive == false && invisible == false) 
 		{
@@ -318,6 +324,18 @@ public static int rockets = 0;
 		yield return new WaitForSeconds(20f);
 		ShieldActive = false;
 		yield break;
+	}
+	/// <summary>
+	/// The ApocFire button: one Apoc2 blast per pickup.
+	/// </summary>
+	public void FireApoc()
+	{
+		if (Apoc == true)
+		{
+			Apoc = false;
+			ApocFire.interactable = false;
+			Instantiate(Apoc2, ShotSpawn.position, ShotSpawn.rotation);
+		}
 	}
 	public void set2()
 	{
