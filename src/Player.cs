@@ -60,7 +60,7 @@ public static int rockets = 0;
 	void Start ()
 	{
 		HealthBARSL.gameObject.SetActive (false);
-		// Assigned here but never read in the shown code.
+		// Assigned here but never read.
 		wait = 20;
 		breaker = false;
 		breaker2 = false;
