@@ -90,13 +90,13 @@ public static int rockets = 0;
 		{
 			StartCoroutine(Slider());
 		}
-		// boss.All is a one-shot signal from StartBoss; refilling Slide before showing the bar
+		// boss.ShowBar is a one-shot signal from StartBoss; refilling Slide before showing the bar
 		// keeps it from showing a stale value.
-		if (boss.All == true)
+		if (boss.ShowBar == true)
 		{
 			Slide = 1f;
 			HealthBARSL.gameObject.SetActive(true);
-			boss.All = false;
+			boss.ShowBar = false;
 		}
 	if (Health == 3) 
 	{

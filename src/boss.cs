@@ -15,7 +15,7 @@ public class Bound
 /// </summary>
 public class boss : MonoBehaviour {
 	
-	public static bool All =false;
+	public static bool ShowBar =false;
 	public Bound bound;
 	/// <summary>
 	/// Static state is reset in Start because it survives reloads.
@@ -44,7 +44,7 @@ public class boss : MonoBehaviour {
 	void Start ()
 	{
 		imDead = false;
-		All = false;
+		ShowBar = false;
 		Invincible = true;
 		MoveOnce = false;
 		Shoot = false;
@@ -130,11 +130,11 @@ public class boss : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// All shows the bar; after 2 s of invincibility it starts moving and firing.
+	/// ShowBar asks Player to show the bar; after 2 s of invincibility it starts moving and firing.
 	/// </summary>
 	IEnumerator StartBoss()
 	{
-		All = true;
+		ShowBar = true;
 		notStuck = true;
 		yield return new WaitForSeconds (2f);
 		Invincible = false;
