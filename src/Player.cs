@@ -155,8 +155,8 @@ public static int rockets = 0;
 			}
 			else
 			{
-				Vector3 Sp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-				if (Sp.x < -4.4f && Sp.y > -3f && shoot == false)
+				Vector3 touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+				if (touchPoint.x < -4.4f && touchPoint.y > -3f && shoot == false)
 				{
 					pressed = true;
 				}
@@ -174,8 +174,8 @@ public static int rockets = 0;
 				}
 				else
 				{
-					Vector3 Sp = Camera.main.ScreenToWorldPoint(Input.GetTouch(1).position);
-					if (Sp.x < -4.4f && Sp.y > -3f && shoot == true)
+					Vector3 touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(1).position);
+					if (touchPoint.x < -4.4f && touchPoint.y > -3f && shoot == true)
 					{
 						pressed2 = true;
 					}
