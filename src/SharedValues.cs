@@ -52,7 +52,7 @@ public class SharedValues : MonoBehaviour {
 		// fires once.
 		if (loses ==3)
 		{
-			StartCoroutine(Adds());
+			StartCoroutine(ShowAd());
 		}
 	}
 	void FixedUpdate()
@@ -144,7 +144,7 @@ public class SharedValues : MonoBehaviour {
 
 	}
 
-	IEnumerator Adds()
+	IEnumerator ShowAd()
 	{
 		loses -= 3;
 		yield return new WaitForSeconds(0.5f);
